@@ -116,13 +116,6 @@ public class CollisionDetection1 : MonoBehaviour {
 			}
 
 
-			//score
-			if (SCORE > PlayerPrefs.GetInt (highScoreKey)) {
-				PlayerPrefs.SetInt (highScoreKey, (int)SCORE);
-				PlayerPrefs.Save ();
-			}
-			
-			
 			if (PESSENGER < ptPessenger && !carl) {
 				
 				PointPosition = transform.position + new Vector3 (Random.Range (-1, 1), 0, Random.Range (-1, 1));
@@ -136,6 +129,12 @@ public class CollisionDetection1 : MonoBehaviour {
 				Destroy (destroyObject);
 				Destroy (destroyObject1);
 
+			}
+
+			//score
+			if (SCORE > PlayerPrefs.GetInt (highScoreKey)) {
+				PlayerPrefs.SetInt (highScoreKey, (int)SCORE);
+				PlayerPrefs.Save ();
 			}
 			
 			
