@@ -114,7 +114,7 @@ public static class Level
 			Engine.Frame (0.1f);
 	}
 
-	public static bool Has (string name) => Engine.scene.Any (g => g.name == name);
+	static bool Has (string name) => Engine.scene.Any (g => g.name == name);
 
 	static void Main ()
 	{
