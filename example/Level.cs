@@ -116,6 +116,14 @@ public static class Level
 
 	static bool Has (string name) => Engine.scene.Any (g => g.name == name);
 
+	// Runs frames until the spawner's next traffic car is in the scene.
+	static GameObject NextCar ()
+	{
+		while (!Has ("TrafficCar(Clone)"))
+			Engine.Frame (0.1f);
+		return Engine.scene.Last ();
+	}
+
 	static void Main ()
 	{
 		Build ();
@@ -151,15 +159,11 @@ public static class Level
 		Run (0.7f);
 		Console.WriteLine ($"lane change, 1 s: tilt {bus.transform.localEulerAngles}");
 
-		while (!Has ("TrafficCar(Clone)"))
-			Engine.Frame (0.1f);
-		GameObject car = Engine.scene.Last ();
+		GameObject car = NextCar ();
 		Console.WriteLine ($"traffic at {Time.time:0.0} s: {car.name} active {car.activeSelf} at {car.transform.position}");
 		Run (10.1f);
 		Console.WriteLine ($"timed removal, 10 s after it started: traffic car still there {Engine.scene.Contains (car)}");
-		while (!Has ("TrafficCar(Clone)"))
-			Engine.Frame (0.1f);
-		car = Engine.scene.Last ();
+		car = NextCar ();
 		Contact ("OnCollisionEnter", car);
 		Run (0.1f);
 		Console.WriteLine ($"traffic hit: bus velocity {bus.rigidbody.velocity}, {status ()}, hit effects {Engine.scene.Count (g => g.name == "HitEffect(Clone)")}, car still there {Engine.scene.Contains (car)}");
