@@ -145,11 +145,11 @@ public static class Level
 		Console.WriteLine ($"Break held 1 s: camera z {cam.transform.position.z}");
 		Press (left);
 		Run (1);
-		Console.WriteLine ($"Left held 1 s: bus x {bus.transform.position.x:0.00}");
+		Console.WriteLine ($"Left held 1 s: bus x {bus.transform.position.x:0.00}, Left.move {Left.move}");
 		Press (right);
 		Run (2);
 		Press (null);
-		Console.WriteLine ($"Right held 2 s: bus x {bus.transform.position.x:0.00}");
+		Console.WriteLine ($"Right held 2 s: bus x {bus.transform.position.x:0.00}, Left.move {Left.move}");
 
 		Input.held.Add ("a");
 		Run (0.1f);

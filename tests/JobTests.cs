@@ -55,6 +55,7 @@ public class JobTests
 		Level.car2d.rigidbody2D.velocity = new Vector2 (0, 10);
 		Level.Run (0.1f);
 		Assert.Equal (new Vector2 (0, 5), Level.car2d.curspeed);
+		Assert.Equal (new Vector2 (0, 5), Level.car2d.rigidbody2D.velocity);
 	}
 
 	[Theory]
@@ -233,8 +234,10 @@ public class JobTests
 		Level.Press (Level.left);
 		Level.Run (1);
 		Assert.Equal (-5, Level.bus.transform.position.x, 3);
+		Assert.True (Left.move);
 		Level.Press (Level.right);
 		Level.Run (2);
+		Assert.False (Left.move);
 		Assert.Equal (5, Level.bus.transform.position.x, 3);
 		Input.touches[0] = Input.touches[0] with { phase = TouchPhase.Moved };
 		Level.Run (1);

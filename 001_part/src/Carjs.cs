@@ -19,6 +19,7 @@ public void Update () {
   
   curspeed = curspeed.normalized;
   curspeed = curspeed * maxspeed;
+  rigidbody2D.velocity = curspeed;
   
  }
  // W pushes along the car's facing (transform.up) and S against it, so holding both cancels the

@@ -178,7 +178,7 @@ public class CollisionDetection1 : MonoBehaviour {
 			
 		}
 
-		if (col.gameObject.tag == "BusStop" &&
+		if (col.gameObject.tag == "BusStop" ||
 		    col.gameObject.tag == "Pessenger1") {
 						
 

@@ -25,13 +25,11 @@ public class Left : MonoBehaviour {
 								move = true;
 						}
 				}
-				// Same test as above, so on one frame move is set and at once cleared again,
-				// ending false.
-				if (Input.GetTouch (0).phase == TouchPhase.Stationary) {
-						if (left.HitTest (Input.GetTouch (0).position)) {
+				// Cleared once the first touch moves or lies off the left button.
+				if (Input.GetTouch (0).phase != TouchPhase.Stationary ||
+				    !left.HitTest (Input.GetTouch (0).position)) {
 				str = string.Empty;
 								move = false;
-						}
 				}
 				}
 	}

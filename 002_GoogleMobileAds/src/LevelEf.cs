@@ -42,7 +42,6 @@ public class LevelEf : MonoBehaviour {
 			Camera.main.camera.WorldToScreenPoint (PointPosition);
 		// Alpha is 1 - (t - 50)/7 with t growing 30 per second, so the text stays opaque for about
 		// 1.9 s and then fades out over roughly 0.23 s.
-		GetHitEffect += Time.deltaTime * 30;
 		GUI.color = new Color (1, 1, 1, 1 - (GetHitEffect - 50) / 7);
 		
 		// The shadow is drawn first, 2 px left and 2 px up, so the main label covers it.
@@ -61,7 +60,8 @@ public class LevelEf : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// Moves the banner up the screen at 200 pixels per second.
+		// Moves the banner up the screen at 200 pixels per second and advances its fade once a frame.
 		targY -= Time.deltaTime * 200;
+		GetHitEffect += Time.deltaTime * 30;
 	}
 }
