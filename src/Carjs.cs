@@ -13,7 +13,7 @@ public Vector2 curspeed;
 
 
 public void Update () {
- curspeed = new Vector2(rigidbody2D.velocity.x, rigidbody2D.velocity.y);
+ curspeed = rigidbody2D.velocity;
  if(curspeed.magnitude > maxspeed)
  {
   

@@ -48,7 +48,6 @@ public class CollisionDetection1 : MonoBehaviour {
 		
 		endLevel.SetActive (false);
 
-		string levelText = "Level " + level;
 		// Capacity comes from CarMoving.carLimit, so the pickup and drop checks below compare
 		// against that value.
 		ptPessenger = gameObject.GetComponent<CarMoving> ().carLimit;
@@ -76,8 +75,6 @@ public class CollisionDetection1 : MonoBehaviour {
 	
 		targY -= Time.deltaTime * 200;
 
-		
-		System.TimeSpan t = System.TimeSpan.FromSeconds(Time.time);
 
 		totalPessenger.text = PESSENGER + "/" + ptPessenger;
 		
@@ -158,9 +155,7 @@ public class CollisionDetection1 : MonoBehaviour {
 
 		if (col.gameObject.tag == "TrafficCar") {
 				// The bus takes on the traffic car's velocity before that car is destroyed.
-				rigidbody.velocity = new Vector3 (col.gameObject.rigidbody.velocity.x, 
-			                                          col.gameObject.rigidbody.velocity.y,
-			                                          col.gameObject.rigidbody.velocity.z);
+				rigidbody.velocity = col.gameObject.rigidbody.velocity;
 
 			// Each traffic hit takes 0.25 off the fuel slider.
 			gameObject.GetComponent<CarMoving> ().uiSlider.value =

@@ -39,7 +39,7 @@ public class LevelEf : MonoBehaviour {
 	void OnGUI ()
 	{
 		Vector3 PointScreenPosition = 
-			Camera.main.camera.WorldToScreenPoint (PointPosition);
+			Camera.main.WorldToScreenPoint (PointPosition);
 		// Alpha is 1 - (t - 50)/7 with t growing 30 per second, so the text stays opaque for about
 		// 1.9 s and then fades out over roughly 0.23 s.
 		GUI.color = new Color (1, 1, 1, 1 - (GetHitEffect - 50) / 7);

@@ -72,7 +72,6 @@ namespace UnityEngine
 		public Transform transform => gameObject.transform;
 		public Rigidbody rigidbody => gameObject.rigidbody;
 		public Rigidbody2D rigidbody2D => gameObject.GetComponent<Rigidbody2D> ();
-		public Camera camera => gameObject.GetComponent<Camera> ();
 	}
 
 	public class MonoBehaviour : Component
