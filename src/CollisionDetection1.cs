@@ -12,17 +12,17 @@ public class CollisionDetection1 : MonoBehaviour {
 	public GameObject endLevel;
 	public float decreacseFuel = 5f;
 	public static float SCORE;
-	private GameObject destroyObject;
-	GameObject destroyObject1;
-	bool check;
-	bool temp;
+	private GameObject client1;
+	GameObject client;
+	bool clientReady;
+	bool fuelGiven;
 	public GUIText score;
 	public GUIText totalPessenger;	
 	public static int ptPessenger;
 
 	//	PointEffect
 	public float Point;
-	private float GetHitEffect;
+	private float fade;
 	private float targY;
 	private Vector3 PointPosition;
 	public GUISkin PointSkin;
@@ -30,9 +30,9 @@ public class CollisionDetection1 : MonoBehaviour {
 	public static int level;
 	Transform dropPessenger;
 
-	int check11;
+	int firstPickup;
 	int PESSENGER;
-	bool carl;
+	bool dropReady;
 	
 	/// <summary>
 	/// PlayerPrefs key under which the best SCORE is stored as an int.
@@ -61,7 +61,7 @@ public class CollisionDetection1 : MonoBehaviour {
 		
 		// Set to 1 so the first pickup that passes the checks skips the score particle and only
 		// clears this flag.
-		check11 = 1;
+		firstPickup = 1;
 
 		// Zeroed after Start has built its text, so the static value no longer holds a level
 		// number.
@@ -78,9 +78,9 @@ public class CollisionDetection1 : MonoBehaviour {
 
 		totalPessenger.text = PESSENGER + "/" + ptPessenger;
 		
-		// A drop only completes once the bus is inside a drop zone, carl is set, and divePos is
-		// exactly zero.
-		if (drop && carl) {
+		// A drop only completes once the bus is inside a drop zone, dropReady is set, and divePos
+		// is exactly zero.
+		if (drop && dropReady) {
 			Debug.Log ("Check 1");
 			
 			if (drop && gameObject.GetComponent<CarMoving> ().divePos == 0f) {
@@ -90,41 +90,41 @@ public class CollisionDetection1 : MonoBehaviour {
 						PESSENGER = 0;
 						totalPessenger.text = PESSENGER + "/" + ptPessenger;
 						dropPessenger.gameObject.SetActive (true);
-						carl = false;
+						dropReady = false;
 						drop = false;
 					}
 				}
 		}
 		}
 
-		// A pickup needs a bus stop, a client trigger (check), bbreak set, divePos at zero, and
-		// spare seats.
-		if (pessenger &&
-		    gameObject.GetComponent<CarMoving> ().bbreak && check && pessenger &&
+		// A pickup needs a bus stop, a client trigger (clientReady), bbreak set, divePos at zero,
+		// and spare seats.
+		if (canPickUp &&
+		    gameObject.GetComponent<CarMoving> ().bbreak && clientReady && canPickUp &&
 		    gameObject.GetComponent<CarMoving> ().divePos == 0f && PESSENGER < ptPessenger) {
-			if(check11 == 0){
+			if(firstPickup == 0){
 				GameObject ParticleEffect = Instantiate (scoreEffect, gameObject.transform.position, 
 				                                         Quaternion.identity) as GameObject;
 				Destroy (ParticleEffect, 2);
 			}
 			else
 			{
-				check11 = 0;
+				firstPickup = 0;
 			}
 
 
-			if (PESSENGER < ptPessenger && !carl) {
+			if (PESSENGER < ptPessenger && !dropReady) {
 				
 				PointPosition = transform.position + new Vector3 (Random.Range (-1, 1), 0, Random.Range (-1, 1));
 				targY = Screen.height / 2;
-				pessenger = false;
+				canPickUp = false;
 				// Each pickup adds two passengers, so a capacity of 6 fills after three pickups
 				// (0, 2, 4, 6).
 				PESSENGER = PESSENGER + 2;
 				SCORE = SCORE + 100;
 				score.text = string.Empty + SCORE;
-				Destroy (destroyObject);
-				Destroy (destroyObject1);
+				Destroy (client1);
+				Destroy (client);
 
 			}
 
@@ -136,17 +136,17 @@ public class CollisionDetection1 : MonoBehaviour {
 			
 			
 			
-			// temp is cleared by each Client1 trigger, so the slider gains 0.05 at most once per
-			// client.
-			if (!temp) {
+			// fuelGiven is cleared by each Client1 trigger, so the slider gains 0.05 at most once
+			// per client.
+			if (!fuelGiven) {
 				gameObject.GetComponent<CarMoving> ().uiSlider.value =
 					gameObject.GetComponent<CarMoving> ().uiSlider.value + .05f;
-				temp = true;
+				fuelGiven = true;
 			}
 			
 			
-			// Clearing check stops the same client scoring again on later frames.
-			check = false;
+			// Clearing clientReady stops the same client scoring again on later frames.
+			clientReady = false;
 		} 
 		
 	}
@@ -218,12 +218,12 @@ public class CollisionDetection1 : MonoBehaviour {
 
 		}
 		if (col.gameObject.tag == "BusStop") {
-			pessenger = true;
+			canPickUp = true;
 
 			if (PESSENGER == ptPessenger && PESSENGER < ptPessenger) {
-				pessenger = false;
+				canPickUp = false;
 			}
-			Debug.Log ("Bus Stop Pick Pessenger: " + pessenger);
+			Debug.Log ("Bus Stop Pick Pessenger: " + canPickUp);
 		}
 
 		if (col.gameObject.tag == "PDrop") {
@@ -233,25 +233,25 @@ public class CollisionDetection1 : MonoBehaviour {
 			dropPessenger = col.gameObject.transform.FindChild ("Stop").FindChild ("Drop");
 
 			Debug.Log ("Drop Pessenger: " + dropPessenger.gameObject.name);
-			// carl is only set when the bus is full, so a partial load can never be dropped.
+			// dropReady is only set when the bus is full, so a partial load can never be dropped.
 			if (ptPessenger == PESSENGER) {
 				if (PESSENGER <= ptPessenger) {
-					carl = true;
-					pessenger = false;
+					dropReady = true;
+					canPickUp = false;
 				}
 			}
 					}
 
 		if (col.gameObject.tag == "Client") {
-			destroyObject1 = col.gameObject;
+			client = col.gameObject;
 		}
 
 		if (col.gameObject.tag == "Client1") {
 
 			Debug.Log ("Bus Stop Pick Client: " + ptPessenger);
-			destroyObject = col.gameObject;
-			check = true;
-			temp = false;
+			client1 = col.gameObject;
+			clientReady = true;
+			fuelGiven = false;
 		}
 	}
 
@@ -264,16 +264,16 @@ public class CollisionDetection1 : MonoBehaviour {
 
 		if (col.gameObject.tag == "PDrop") {
 			drop = false;
-			carl = false;
+			dropReady = false;
 			totalPessenger.text = PESSENGER + "/" + ptPessenger;
 		}
 
 		if (col.gameObject.tag == "BusStop") {
 			drop = false;
-			carl = false;
+			dropReady = false;
 			totalPessenger.text = PESSENGER + "/" + ptPessenger;
 				}	
 	}
 
-	private bool pessenger;
+	private bool canPickUp;
 }

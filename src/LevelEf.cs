@@ -6,7 +6,7 @@ using UnityEngine;
 public class LevelEf : MonoBehaviour {
 
 	public string Point = "Level";
-	private float GetHitEffect;
+	private float fade;
 	private float targY;
 	private Vector3 PointPosition;
 	public GUISkin PointSkin;
@@ -42,7 +42,7 @@ public class LevelEf : MonoBehaviour {
 			Camera.main.WorldToScreenPoint (PointPosition);
 		// Alpha is 1 - (t - 50)/7 with t growing 30 per second, so the text stays opaque for about
 		// 1.9 s and then fades out over roughly 0.23 s.
-		GUI.color = new Color (1, 1, 1, 1 - (GetHitEffect - 50) / 7);
+		GUI.color = new Color (1, 1, 1, 1 - (fade - 50) / 7);
 		
 		// The shadow is drawn first, 2 px left and 2 px up, so the main label covers it.
 		GUI.skin = PointSkinShadow;
@@ -62,6 +62,6 @@ public class LevelEf : MonoBehaviour {
 
 		// Moves the banner up the screen at 200 pixels per second and advances its fade once a frame.
 		targY -= Time.deltaTime * 200;
-		GetHitEffect += Time.deltaTime * 30;
+		fade += Time.deltaTime * 30;
 	}
 }
