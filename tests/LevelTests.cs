@@ -4,12 +4,12 @@ using Xunit;
 
 // Each test builds level 1 afresh with the example's Level.Build, runs its first frame, and drives it
 // as Unity would. The scripts keep static state, so the tests of this one class run one at a time.
-public class JobTests
+public class LevelTests
 {
 	CollisionDetection1 detection;
 	CarMoving moving;
 
-	public JobTests ()
+	public LevelTests ()
 	{
 		Time.timeScale = 1;
 		Input.held.Clear ();
